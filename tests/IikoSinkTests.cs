@@ -20,6 +20,7 @@ namespace Plugin.Tests
                     logger.Error("error");
                     logger.Information("information");
                     logger.Warning("warning");
+                    logger.Fatal(new InvalidOperationException("crash"), "fatal with exception");
                     logger.Fatal("fatal");
                     logger.Debug("debug");
                 }
@@ -31,7 +32,8 @@ namespace Plugin.Tests
                 "Error error",
                 "Info information",
                 "Warn warning",
-                "Warn fatal",
+                "Error fatal with exception | InvalidOperationException: crash",
+                "Error fatal",
                 "Warn debug"
             }, lines);
         }

@@ -4,8 +4,8 @@ using Resto.Front.Api;
 namespace Plugin.LogEventSinks
 {
     /// <summary>
-    /// Sends Serilog events to the till log, folding every level other than Error and Information
-    /// into Warn.
+    /// Sends Serilog events to the till log: Error and Fatal as Error, Information as Info, and
+    /// every other level as Warn.
     /// </summary>
     public class IikoSink : Serilog.Core.ILogEventSink
     {
@@ -23,12 +23,14 @@ namespace Plugin.LogEventSinks
 
             switch (logEvent.Level)
             {
-                // This guard must come before the plain Error case, or the exception would be
-                // lost.
+                // These guards must come before the plain Error and Fatal cases, or the exception
+                // would be lost.
                 case Serilog.Events.LogEventLevel.Error when logEvent.Exception != null:
+                case Serilog.Events.LogEventLevel.Fatal when logEvent.Exception != null:
                     PluginContext.Log.Error(message, logEvent.Exception);
                     break;
                 case Serilog.Events.LogEventLevel.Error:
+                case Serilog.Events.LogEventLevel.Fatal:
                     PluginContext.Log.Error(message);
                     break;
                 case Serilog.Events.LogEventLevel.Information:
